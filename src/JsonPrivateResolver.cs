@@ -1,0 +1,20 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using System.Reflection;
+
+public class JsonPrivateResolver : DefaultContractResolver
+{
+    protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+    {
+        JsonProperty prop = base.CreateProperty(member, memberSerialization);
+        // Properties with a non-public setter become writable so deserialization can assign them;
+        // fields are not affected.
+        if (!prop.Writable)
+        {
+            bool haSetSetMethod = (member as PropertyInfo)?.GetSetMethod(true) != null;
+            prop.Writable = haSetSetMethod;
+        }
+
+        return prop;
+    }
+}
