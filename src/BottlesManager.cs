@@ -160,7 +160,7 @@ public class BottlesManager : Singleton<BottlesManager>
         float firstStart, firstY, scrTop, firstGap;
         float secondStart, secondY, scrBottom, secondGap;
 
-        PuzzleDatabase levelDatabase = GameController.LevelDatabase;
+        WaterPuzzle.PuzzleDatabase levelDatabase = GameController.LevelDatabase;
         // Camera size is indexed by the number of bottles in the top row; with 7 bottles that is
         // CeilToInt(3.5) = 4.
         float oldCamSize = GameController.LevelDatabase.CameraSize[Mathf.CeilToInt(number * 0.5f)];
@@ -251,7 +251,7 @@ public class BottlesManager : Singleton<BottlesManager>
             return;
         }
 
-        if (targetBottle.State != BottleState.Normal && targetBottle.State != BottleState.PourIn)
+        if (targetBottle.State != BottleState.Idle && targetBottle.State != BottleState.PourIn)
             return;
         // Tapping the selected bottle again cancels the selection.
         if (targetBottle == sourceBottle) //Deselection
@@ -264,7 +264,7 @@ public class BottlesManager : Singleton<BottlesManager>
         if (sourceBottle == null) //select the bottle
         {
             // A bottle in PourIn state can receive a pour but cannot be picked as a source.
-            if (targetBottle.State == BottleState.Normal)
+            if (targetBottle.State == BottleState.Idle)
             {
                 sourceBottle = targetBottle;
                 AudioController.PlaySound(AudioController.Sounds.Bottle);

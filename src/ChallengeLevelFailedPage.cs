@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Jalnono.UICtrler;
 using DG.Tweening;
 using Jalnono.Tools;
 

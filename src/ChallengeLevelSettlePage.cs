@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Jalnono.UICtrler;
 using Jalnono.Tools;
 using DG.Tweening;
 using TMPro;
@@ -120,7 +119,7 @@ public class ChallengeLevelSettlePage : UIBasePage
             RecordManager.RecordData.totalADNum++;
             // Player data is sent before the cash is added, so it carries the balance as it was
             // before this payout.
-            AppManager.UpdatePlayerData(RecordManager.RecordData.CurLevelIndex, RecordManager.RecordData.CashPool);
+            AppManager.UpdatePlayerData(RecordManager.RecordData.CurLevelIndex, (float)RecordManager.RecordData.CashPool);
             AddCashPool(2);
             AddRewardItem(doubleReward);
             Close();

@@ -22,9 +22,8 @@ public class ContentField : MonoBehaviour
 
     public void RefreshContent(int index, ItemType skinTypeChosen)
     {
-        // The Skin choice reads from BackGrounds and any other type reads from Skins, exactly as
-        // written.
-        if (skinTypeChosen == ItemType.Skin)
+        // The Background choice reads from BackGrounds and any other type reads from Skins.
+        if (skinTypeChosen == ItemType.Background)
         {
             contentFieldItem.sprite = GameController.LevelDatabase.BackGrounds[index].BgInShopSprite;
         }

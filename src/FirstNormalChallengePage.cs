@@ -1,4 +1,3 @@
-using Jalnono.UICtrler;
 using DG.Tweening;
 using Jalnono.Tools;
 using TMPro;

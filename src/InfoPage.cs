@@ -84,7 +84,7 @@ public class InfoPage : UIBasePage
     {
         if (GameController.CurLevelIndex > 1)
         {
-            AdsManager.ShowBanner(BannerScene.Home, BannerPos.Bottom);
+            AdsManager.ShowBanner(AdsDefine.BannerMain, BannerPos.Bottom);
         }
     }
 

@@ -125,7 +125,7 @@ public class MainPage : UIBasePage
         UpdateUndoBtn();
         // Banners start from the third level, since the index is zero-based.
         if (GameController.CurLevelIndex >1)
-            AdsManager.ShowBanner(ADScene.Level_Start.ToString(), BannerPos.Bottom);
+            AdsManager.ShowBanner(AdsDefine.Level_Start, BannerPos.Bottom);
 
         // Stops a pending interstitial from an earlier open, so reopening cannot queue two ads.
         StopAllCoroutines();
@@ -324,13 +324,13 @@ public class MainPage : UIBasePage
     IEnumerator ShowResetAD()
     {
         yield return new WaitForSeconds(1);
-        AdsManager.ShowInterstitial(ADScene.Revive.ToString());
+        AdsManager.ShowInterstitial(AdsDefine.Revive);
     }
 
     IEnumerator ShowAD()
 	{
         yield return new WaitForSeconds(1);
-        AdsManager.ShowInterstitial(ADScene.In_Level.ToString());
+        AdsManager.ShowInterstitial(AdsDefine.In_Level);
     }
 
     private void OnExtraBottleClick()
@@ -362,7 +362,7 @@ public class MainPage : UIBasePage
         AudioController.PlaySound(AudioController.Sounds.Click);
         if (RecordManager.RecordData.UndoTimes <= 0)
         {
-            AdsManager.ShowRewardVideo(RewardedVideoPosition.undo.ToString(), OnUndoAdWatched);
+            AdsManager.ShowRewardVideo(AdsDefine.RewardUndo, OnUndoAdWatched);
             return;
         }
         if (BottlesManager.CanUndo)
@@ -472,9 +472,8 @@ public class MainPage : UIBasePage
             UpdateExtraBottleBtn();
             UpdateUndoBtn();
         }
-        // The countdown is gated on RestrictType.None, not on Time, so it runs only for levels
-        // with that type.
-        if (GameController.LevelData.restrictType == WaterPuzzle.RestrictType.None && ChallengeTimeClock >= 0)
+        // Only a time-limited challenge counts down; SetChallenge starts its clock.
+        if (GameController.LevelData.restrictType == WaterPuzzle.RestrictType.Time && ChallengeTimeClock >= 0)
         {
             ChallengeTimeClock -= Time.deltaTime;
             textChallengeTimeClock.text = GameController.invertTime((int)ChallengeTimeClock);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Jalnono.UICtrler;
 using DG.Tweening;
 
 /// <summary>
@@ -33,8 +32,7 @@ public class NormalChallengeSettlePage : UIBasePage
         AudioController.PlaySound(AudioController.Sounds.Click);
         _trans.DOScale(0, 0.3f).SetUpdate(UpdateType.Normal, true).OnComplete(() =>
         {
-            // Closes the FirstNormalChallenge page id, not this page's own.
-            UIController.Close(UIPageId.FirstNormalChallenge);
+            UIController.Close(UIPageId.NormalChallengeLevelSettle);
         });
         // Runs right away, not after the shrink finishes, so the next level and page open while
         // this one animates out.

@@ -1,5 +1,4 @@
 using Jalnono.Tools;
-using Jalnono.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using Jalnono.Tools;
-using Jalnono.UI;
 using I2.Loc;
 using System.Collections;
 using TMPro;
@@ -107,7 +106,7 @@ public class RedEnvelopePage : UIBasePage
 		}
 		else
 		{
-            AdsManager.ShowRewardVideo(RewardedVideoPosition.Double_Bonus_LevelEnd.ToString(), () => 
+            AdsManager.ShowRewardVideo(AdsDefine.Double_Bonus_LevelEnd, () => 
             {
                 RecordManager.RecordData.totalADNum++;
 

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using Jalnono.Tools;
 using Newtonsoft.Json;
-using RedBlueGames;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jalnono.Utils;
 
 namespace Jalnono.Tools
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Jalnono.Utils;
 using System.Collections.Generic;
 
 namespace Jalnono.Tools

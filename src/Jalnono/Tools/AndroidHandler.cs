@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Jalnono.Utils;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using DG.Tweening;

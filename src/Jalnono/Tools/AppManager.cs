@@ -1,4 +1,3 @@
-using Jalnono.Utils;
 
 namespace Jalnono.Tools
 {

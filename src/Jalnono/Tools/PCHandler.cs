@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Jalnono.Utils;
 using System.Collections;
 using Newtonsoft.Json;
 using System.Collections.Generic;

@@ -1,0 +1,151 @@
+// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.Events, UnityEngine.EventSystems, TMPro): plain UI state, nothing is drawn.
+using System;
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+    public class CanvasGroup : Behaviour
+    {
+        [SerializeField] float m_Alpha = 1f;
+        [SerializeField] bool m_Interactable = true;
+        public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
+        public bool interactable { get => m_Interactable; set => m_Interactable = value; }
+    }
+
+    public static class RectTransformUtility
+    {
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
+            => cam == null ? (Vector2)worldPoint : (Vector2)cam.WorldToScreenPoint(worldPoint);
+
+        // The screen point on the rect's plane, in the rect's local space; a null camera means a screen-space overlay canvas.
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            Vector3 world = cam == null ? new Vector3(screenPoint.x, screenPoint.y, rect.position.z)
+                : cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, rect.position.z - cam.transform.position.z));
+            localPoint = rect.InverseTransformPoint(world);
+            return true;
+        }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    [Serializable]
+    public class UnityEvent
+    {
+        readonly List<UnityAction> calls = new List<UnityAction>();
+        public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveListener(UnityAction call) => calls.Remove(call);
+        public void RemoveAllListeners() => calls.Clear();
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in calls.ToArray()) call();
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler { }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+
+    public class EventSystem : MonoBehaviour
+    {
+        public static EventSystem current => FindObjectOfType<EventSystem>();
+    }
+
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public PointerEventData(EventSystem eventSystem = null) : base(eventSystem) { }
+        public Vector2 position { get; set; }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : MonoBehaviour
+    {
+        [SerializeField] Color m_Color = Color.white;
+        public virtual Color color { get => m_Color; set => m_Color = value; }
+    }
+
+    public class Image : Graphic
+    {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+
+        [SerializeField] Sprite m_Sprite;
+        [SerializeField] Type m_Type;
+        public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
+        public Type type { get => m_Type; set => m_Type = value; }
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        [SerializeField] bool m_Interactable = true;
+        public bool interactable { get => m_Interactable; set => m_Interactable = value; }
+
+        // Interactable itself and under no non-interactable CanvasGroup.
+        public bool IsInteractable()
+        {
+            if (!m_Interactable) return false;
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                CanvasGroup g = t.GetComponent<CanvasGroup>();
+                if (g != null && g.enabled && !g.interactable) return false;
+            }
+            return true;
+        }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+
+        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (isActiveAndEnabled && IsInteractable()) m_OnClick.Invoke();
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        [SerializeField] float m_MinValue, m_MaxValue = 1f, m_Value;
+        public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
+        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
+        public float value { get => m_Value; set => m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); }
+    }
+
+    public class ScrollRect : MonoBehaviour
+    {
+        [SerializeField] float m_VerticalNormalizedPosition = 1f;
+        public float verticalNormalizedPosition { get => m_VerticalNormalizedPosition; set => m_VerticalNormalizedPosition = Mathf.Clamp01(value); }
+    }
+}
+
+namespace TMPro
+{
+    using UnityEngine;
+
+    public class TextMeshProUGUI : UnityEngine.UI.Graphic
+    {
+        [SerializeField] string m_text = "";
+        public string text { get => m_text; set => m_text = value ?? ""; }
+    }
+}
