@@ -89,12 +89,7 @@ namespace com.jalnono.sdk
         // Checks in order: tier already paid (-1), too few videos (-3), level too low (-4), too little cash (-5); else paid (0).
         public static void Withdraw(int degree)
         {
-            JToken tier = Tiers.FirstOrDefault(t => (int)t["degree"] == degree);
-            if (tier == null)
-            {
-                Answer("OnWithdrawSuccess", new { ec = 2, status = 0, totalcash, orderid = 0 });
-                return;
-            }
+            JToken tier = Tiers.First(t => (int)t["degree"] == degree);
             decimal cash = (int)tier["cash"] / 100m;
             int status = paidDegrees.Contains(degree) ? -1
                 : videonum < (int)tier["videonumlimiit"] ? -3

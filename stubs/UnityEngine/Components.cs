@@ -185,42 +185,21 @@ namespace UnityEngine
         readonly Dictionary<int, Color> colors = new Dictionary<int, Color>();
         readonly Dictionary<int, float> floats = new Dictionary<int, float>();
 
-        public Material() { }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            colors = new Dictionary<int, Color>(source.colors);
-            floats = new Dictionary<int, float>(source.floats);
-        }
-
         public void SetColor(int id, Color value) => colors[id] = value;
-        public void SetColor(string name, Color value) => SetColor(Shader.PropertyToID(name), value);
         public Color GetColor(int id) => colors.TryGetValue(id, out Color c) ? c : Color.white;
         public void SetFloat(int id, float value) => floats[id] = value;
-        public void SetFloat(string name, float value) => SetFloat(Shader.PropertyToID(name), value);
         public float GetFloat(int id) => floats.TryGetValue(id, out float f) ? f : 0f;
     }
 
     public class Renderer : Component
     {
         [SerializeField] bool m_Enabled = true;
-        [SerializeField] Material m_Material;
-        bool ownsMaterial;
+        Material m_Material;
 
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-        public Material sharedMaterial { get => m_Material; set { m_Material = value; ownsMaterial = false; } }
 
-        // The renderer's own copy of its material, made on first use.
-        public Material material
-        {
-            get
-            {
-                if (!ownsMaterial) { m_Material = m_Material == null ? new Material() : new Material(m_Material); ownsMaterial = true; }
-                return m_Material;
-            }
-            set { m_Material = value; ownsMaterial = true; }
-        }
+        // The renderer's own material, made on first use (copies of a renderer never share it).
+        public Material material => m_Material ??= new Material();
 
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }

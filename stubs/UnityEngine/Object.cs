@@ -38,8 +38,6 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type) => FindAll(type).FirstOrDefault();
 
-        public static T[] FindObjectsOfType<T>() where T : Object => FindAll(typeof(T)).Cast<T>().ToArray();
-
         static IEnumerable<Object> FindAll(Type type)
         {
             foreach (GameObject go in Engine.objects.ToArray())
@@ -145,8 +143,6 @@ namespace UnityEngine
                 Collect(child.gameObject, list, includeInactive);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-
         public void SendMessage(string methodName, object value = null)
         {
             bool received = false;
@@ -165,9 +161,7 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject != null ? gameObject.name : base.name; set { if (gameObject != null) gameObject.name = value; else base.name = value; } }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
 
@@ -181,8 +175,6 @@ namespace UnityEngine
             get => m_Enabled;
             set { if (m_Enabled != value) { m_Enabled = value; Refresh(); } }
         }
-
-        public bool isActiveAndEnabled => live;
 
         internal void Refresh()
         {
@@ -354,15 +346,8 @@ namespace UnityEngine
         internal static T Instantiate<T>(T original, Transform parent, bool worldPositionStays, bool hasParent) where T : Object
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
+            GameObject src = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<Object, Object>();
-            if (src == null)
-            {
-                var copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, typeof(Object), map, 0);
-                copy.name = original.name + "(Clone)";
-                return (T)copy;
-            }
             building++;
             GameObject root;
             try
