@@ -82,6 +82,8 @@ public static class Program
     {
         var open = Scenes.Pages.Where(p => p.Value && p.Value.activeInHierarchy).ToList();
         Console.WriteLine("pages: " + string.Join(" ", open.Select(p => p.Key)));
+        SceneLoading loading = Object.FindObjectOfType<SceneLoading>();
+        if (loading) ShowNode(loading.transform, loading.name);
         foreach (var page in open) ShowNode(page.Value.transform, page.Key);
         int n = 0;
         foreach (BottleController bottle in BottlesManager.bottleControllers.Where(b => b && b.gameObject.activeInHierarchy))

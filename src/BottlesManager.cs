@@ -356,6 +356,7 @@ public class BottlesManager : Singleton<BottlesManager>
         }
         if (source.IsEmpty)
         {
+            GameController.IsBottleFull = GameController.IsColorWrong = false;
             return false;
         }
         if (target.IsFull)

@@ -36,7 +36,7 @@ public class ChallengeLevelSettlePage : UIBasePage
         _canvasGroup.alpha = 0;
         rewardBtn.onClick.AddListener(RewardBtnClick);
         normalBtn.onClick.AddListener(NormalBtnClick);
-        returnBtn.onClick.AddListener(Close);
+        returnBtn.onClick.AddListener(ReturnBtnClick);
     }
 
     public override void OnOpen()
@@ -136,6 +136,12 @@ public class ChallengeLevelSettlePage : UIBasePage
         NextNormalLevel();
     }
 
+    private void ReturnBtnClick()
+    {
+        Close();
+        NextNormalLevel();
+    }
+
     /// <summary>
     /// Adds the current cycle's cash; multiple scales it, 2 after an ad.
     /// </summary>
@@ -181,7 +187,8 @@ public class ChallengeLevelSettlePage : UIBasePage
     }
 
     /// <summary>
-    /// Shared by the return button and both claim paths, so every exit plays the click sound.
+    /// Every exit (return and both claims) closes here before NextNormalLevel, so each plays the
+    /// click sound.
     /// </summary>
     void Close()
     {

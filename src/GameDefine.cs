@@ -7,6 +7,5 @@ public class GameDefine : ScriptableObject
 {
     public int undoLimit;
     public int emptyBottleLimit;
-    public int watchCoinGain;
     public int normalCoinGain;
 }

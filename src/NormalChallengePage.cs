@@ -5,12 +5,13 @@ using I2.Loc;
 
 
 /// <summary>
-/// Normal challenge page; only the close button is wired in Awake.
+/// Normal challenge page: confirm starts the next normal challenge, close closes.
 /// </summary>
 public class NormalChallengePage : UIBasePage
 {
 
     [SerializeField] private Button closeBtn;
+    [SerializeField] private Button confirmBtn;
     private RectTransform _trans;
     private CanvasGroup _canvasGroup;
 
@@ -21,6 +22,7 @@ public class NormalChallengePage : UIBasePage
         _trans.localScale = Vector3.zero;
         _canvasGroup.alpha = 0;
         closeBtn.onClick.AddListener(Close);
+        confirmBtn.onClick.AddListener(OnClick);
     }
 
     public override void OnOpen()
@@ -41,9 +43,8 @@ public class NormalChallengePage : UIBasePage
     void OnClick()
     {
         AudioController.PlaySound(AudioController.Sounds.Click);
-        // Uses the daily challenge starter and index with the stored normal challenge index.
-        GameController.Instance.StartChallengeLevel(RecordManager.RecordData.NormalChallengeIndex);
-        GameController.CurChallengeLevelIndex = RecordManager.RecordData.NormalChallengeIndex;
+        GameController.Instance.StartNormalChallengeLevel(RecordManager.RecordData.NormalChallengeIndex);
+        GameController.CurNormalChallengeLevelIndex = RecordManager.RecordData.NormalChallengeIndex;
         Messenger<bool>.Broadcast("OnEnterChallengeLevel", true);
         UIController.Close(UIPageId.NormalChallenge);
     }

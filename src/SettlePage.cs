@@ -89,7 +89,7 @@ public class SettlePage : UIBasePage
         rmbText.text = (GameController.LevelDatabase.cashRules[RecordManager.RecordData.nowWalletContentIndex]
                             .cash / 100f)
                         .ToString() + I2.Loc.ScriptLocalization.idt_RMB;
-        coinAmountText.text = GameController.GameDefine.watchCoinGain.ToString();
+        coinAmountText.text = GameController.GameDefine.normalCoinGain.ToString();
 
         if (GameController.CurLevelIndex == 0)
         {

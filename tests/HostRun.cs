@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // Runs the built host as the player starts it, with a fresh save folder, and returns what it printed.
@@ -34,6 +35,9 @@ public static class HostRun
         Assert.True(host.ExitCode == 0, output + error.Result);
         return output;
     }
+
+    // Pours bottle a into bottle b for each "a b", waiting for each pour to end.
+    public static string Pours(params string[] moves) => string.Concat(moves.Select(m => "tap " + m.Replace(" ", ";tap ") + ";wait 3;"));
 
     // The part of the output after the last line that starts with marker.
     public static string After(string output, string marker) => output.Substring(output.LastIndexOf(marker, StringComparison.Ordinal));

@@ -22,9 +22,12 @@ public class PlayJobTests
     [Fact]
     public void RefusedPourShakesAndTipsTwiceAtMost()
     {
-        string output = HostRun.Run(Go + "tap 0;tap 1;show;wait 0.5;tap 1;tap 2;wait 3;tap 0;tap 2;show", "{\"CurLevelIndex\":2,\"colorWrong\":2}");
+        string output = HostRun.Run(Go + "tap 0;tap 1;show;wait 0.5;tap 2;tap 0;show;wait 0.5;tap 1;tap 2;wait 3;tap 0;tap 2;show", "{\"CurLevelIndex\":2,\"colorWrong\":2}");
         Assert.Contains("Vibration Vibrate", output);
-        Assert.Contains("guideText = This bottle is full", output);
+        string[] shows = output.Split("pages:");
+        Assert.Contains("guideText = This bottle is full", shows[1]);
+        // An empty source is refused with no tip of its own.
+        Assert.DoesNotContain("guideText", shows[2]);
         string end = HostRun.After(output, "pages:");
         Assert.Contains("IsColorWrong", output);
         Assert.DoesNotContain("guideText", end);

@@ -30,6 +30,11 @@ public class SettingsJobTests
         Assert.Contains("UserSet bootle=1", shop);
         Assert.DoesNotContain("bootle=2", shop);
         Assert.DoesNotContain("theme=", shop);
+        // Day 14's challenge, played to the end, pays the last reward: the forest background.
+        string pours = HostRun.Pours("0 6", "2 6", "0 2", "0 7", "2 0", "2 7", "1 2", "4 2", "4 0", "4 6", "3 4", "1 3", "1 2", "1 4", "5 6", "5 7", "3 5", "3 7", "5 3", "4 5");
+        o = HostRun.Run(Play + "click Main/btnChallenge;click Challenge/clickBtn;wait 1;" + pours + "wait 2;click ChallengeLevelSettle/normalBtn",
+            "{\"CurLevelIndex\":6,\"loginDayNum\":14,\"GETRewardTimes\":13}");
+        Assert.Contains("UserSet theme=1", o);
     }
 
     [Fact]
@@ -62,7 +67,9 @@ public class SettingsJobTests
     [Fact]
     public void TextFollowsTheSystemLanguage()
     {
-        Assert.Contains("Main/btnSpeedUp/time = 加速", HostRun.Run(Play + "show", null, "zh_CN.UTF-8"));
+        string zh = HostRun.Run("show;" + Play + "show", null, "zh_CN.UTF-8");
+        Assert.Contains("SceneLoading/text = 加载中 1%", zh);
+        Assert.Contains("Main/btnSpeedUp/time = 加速", zh);
         Assert.Contains("Main/btnSpeedUp/time = Speed up", HostRun.Run(Play + "show", null, "en_US.UTF-8"));
     }
 }

@@ -17,6 +17,8 @@ public class WalletJobTests
         Assert.Contains("Settle/sliderText = 33%", output);
         Assert.Contains("Settle/cashPoolText = 0 yuan", output);
         Assert.Contains("Settle/cashPoolText = 3.88 yuan", output);
+        Assert.Contains("Settle/coinAmountText = 10", output);
+        Assert.Single(Regex.Matches(output, "PlaySound Withdrawal"));
         Assert.Contains("pages: Settle Wallet", output);
         string main = HostRun.After(output, "pages:");
         Assert.Contains("Main/textLevel =  2 ", main);

@@ -1,4 +1,4 @@
-// Stand-in for the I2 Localization plug-in's LocalizationManager: terms from Resources/I2Languages.csv, default language the first column.
+// Stand-in for the I2 Localization plug-in's LocalizationManager: terms from Resources/I2Languages.csv, starts on the system language's column when it has one, else the first.
 using UnityEngine;
 
 namespace I2.Loc
@@ -17,6 +17,8 @@ namespace I2.Loc
                     TextAsset asset = Resources.Load<TextAsset>("I2Languages");
                     if (asset == null) Debug.LogError("I2Languages.csv not found in Resources");
                     source = new LanguageSourceData(asset != null ? asset.text : "");
+                    int index = source.GetLanguageIndex(Application.systemLanguage.ToString());
+                    if (index >= 0) languageIndex = index;
                 }
                 return source;
             }

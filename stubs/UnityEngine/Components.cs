@@ -34,7 +34,6 @@ namespace UnityEngine
             set => lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls);
         public Vector3 forward => rotation * Vector3.forward;
 
@@ -113,22 +112,20 @@ namespace UnityEngine
     {
         [SerializeField] bool m_Enabled = true;
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
     public class BoxCollider : Collider
     {
-        [SerializeField] Vector3 m_Center, m_Size = Vector3.one;
-        public Vector3 center { get => m_Center; set => m_Center = value; }
+        [SerializeField] Vector3 m_Size = Vector3.one;
         public Vector3 size { get => m_Size; set => m_Size = value; }
 
         // Axis-aligned in world space: the object's position and lossy scale, rotation ignored.
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {
-                Vector3 s = transform.lossyScale, sz = Vector3.Scale(m_Size, s);
-                return new Bounds(transform.position + Vector3.Scale(m_Center, s), new Vector3(Math.Abs(sz.x), Math.Abs(sz.y), Math.Abs(sz.z)));
+                Vector3 sz = Vector3.Scale(m_Size, transform.lossyScale);
+                return new Bounds(transform.position, new Vector3(Math.Abs(sz.x), Math.Abs(sz.y), Math.Abs(sz.z)));
             }
         }
     }
@@ -186,9 +183,7 @@ namespace UnityEngine
         readonly Dictionary<int, float> floats = new Dictionary<int, float>();
 
         public void SetColor(int id, Color value) => colors[id] = value;
-        public Color GetColor(int id) => colors.TryGetValue(id, out Color c) ? c : Color.white;
         public void SetFloat(int id, float value) => floats[id] = value;
-        public float GetFloat(int id) => floats.TryGetValue(id, out float f) ? f : 0f;
     }
 
     public class Renderer : Component
@@ -254,10 +249,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        bool playing;
-        public bool isPlaying => playing;
-        public void Play(bool withChildren = true) => playing = true;
-        public void Stop(bool withChildren = true) => playing = false;
+        public void Play(bool withChildren = true) { }
+        public void Stop(bool withChildren = true) { }
         public void Clear(bool withChildren = true) { }
     }
 

@@ -18,7 +18,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<(Object obj, float time)> toDestroy = new List<(Object, float)>();
         internal static readonly Queue<(string obj, string method, string arg)> messages = new Queue<(string, string, string)>();
         internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), nextPressed = new HashSet<KeyCode>();
         internal static bool inEndOfFrame;
@@ -76,8 +75,6 @@ namespace UnityEngine
             inEndOfFrame = false;
             coroutines.RemoveAll(c => c.done);
 
-            foreach (var (obj, time) in toDestroy.ToArray())
-                if (time <= Time.time) { toDestroy.Remove((obj, time)); DestroyNow(obj); }
             pressed.Clear();
         }
 
@@ -90,35 +87,20 @@ namespace UnityEngine
                     mb.Message(message, value, value != null);
         }
 
-        internal static void Destroy(Object obj, float t)
+        // A scene load destroys a root object and its tree at once.
+        internal static void DestroyNow(GameObject go)
         {
-            if (obj != null) toDestroy.Add((obj, Time.time + t));
-        }
-
-        internal static void DestroyNow(Object obj)
-        {
-            if (obj == null) return;
-            if (obj is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
-            if (obj is Component c)
+            var tree = go.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList();
+            foreach (GameObject g in tree)
+                foreach (Component k in g.components.ToArray())
+                    if (k is Behaviour b && b.live) { b.live = false; (b as MonoBehaviour)?.Message("OnDisable"); }
+            foreach (GameObject g in tree)
             {
-                Retire(c);
-                c.gameObject.components.Remove(c);
+                foreach (Component k in g.components.ToArray()) Retire(k);
+                g.destroyed = true;
+                objects.Remove(g);
             }
-            else if (obj is GameObject go)
-            {
-                var tree = go.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList();
-                foreach (GameObject g in tree)
-                    foreach (Component k in g.components.ToArray())
-                        if (k is Behaviour b && b.live) { b.live = false; (b as MonoBehaviour)?.Message("OnDisable"); }
-                foreach (GameObject g in tree)
-                {
-                    foreach (Component k in g.components.ToArray()) Retire(k);
-                    g.destroyed = true;
-                    objects.Remove(g);
-                }
-                go.transform.parentT?.children.Remove(go.transform);
-            }
-            obj.destroyed = true;
+            go.transform.parentT?.children.Remove(go.transform);
         }
 
         static void Retire(Component c)
@@ -146,7 +128,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {
@@ -159,7 +141,7 @@ namespace UnityEngine
         public static int height => 1920;
     }
 
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum SystemLanguage { English = 10, ChineseSimplified = 40 }
 
     public static class Application
     {
@@ -224,7 +206,6 @@ namespace UnityEngine
             => Prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetString(string key, string value) => Set(key, value);
 
         static void Set(string key, object value)
         {

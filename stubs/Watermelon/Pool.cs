@@ -16,12 +16,10 @@ namespace Watermelon
 
     public class Pool
     {
-        public enum PoolType { Single, Multi }
+        public enum PoolType { Single }
 
         readonly PoolSettings settings;
         readonly List<GameObject> objects = new List<GameObject>();
-
-        public string name => settings.name;
 
         public Pool(PoolSettings settings)
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Jalnono.Tools
 {
@@ -11,13 +10,7 @@ namespace Jalnono.Tools
     {
         [SerializeField] private GameObject banner;
         [SerializeField] private GameObject interstitial;
-        [SerializeField] private Button interstitialCloseBtn;
         [SerializeField] private GameObject nativeAd;
-
-        void Awake()
-        {
-            interstitialCloseBtn.onClick.AddListener(() => interstitial.SetActive(false));
-        }
 
         public void ShowBanner(BannerPos bannerPos)
         {

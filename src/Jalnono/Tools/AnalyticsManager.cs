@@ -1,4 +1,3 @@
-
 namespace Jalnono.Tools
 {
     /// <summary>
