@@ -28,10 +28,9 @@ public class PlayJobTests
         Assert.Contains("guideText = This bottle is full", shows[1]);
         // An empty source is refused with no tip of its own.
         Assert.DoesNotContain("guideText", shows[2]);
-        string end = HostRun.After(output, "pages:");
         Assert.Contains("IsColorWrong", output);
-        Assert.DoesNotContain("guideText", end);
-        Assert.Contains("bottle 2: 1x1", end);
+        Assert.DoesNotContain("guideText", shows[3]);
+        Assert.Contains("bottle 2: 1x1", shows[3]);
     }
 
     [Fact]

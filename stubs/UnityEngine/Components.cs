@@ -179,11 +179,9 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<int, Color> colors = new Dictionary<int, Color>();
-        readonly Dictionary<int, float> floats = new Dictionary<int, float>();
-
-        public void SetColor(int id, Color value) => colors[id] = value;
-        public void SetFloat(int id, float value) => floats[id] = value;
+        // Nothing is drawn and nothing reads a property back, so the values are not kept.
+        public void SetColor(int id, Color value) { }
+        public void SetFloat(int id, float value) { }
     }
 
     public class Renderer : Component
