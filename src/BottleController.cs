@@ -185,6 +185,7 @@ public class BottleController : MonoBehaviour
         bottleAnimator.enabled = false;
         transform.DOKill();
         pourSequence.Kill();
+        StopAllCoroutines();
         transform.rotation = Quaternion.Euler(Vector3.zero);
         // The resting position is captured here, and every pour returns to it, so Init must run
         // after the bottle is placed.
@@ -199,6 +200,9 @@ public class BottleController : MonoBehaviour
     public void ResetLayers(int bottleIndex)
     {
         wave.gameObject.SetActive(false);
+        // A pour cut short by a rebuild gives its count back here; Init then kills its sequence.
+        if (State == BottleState.MoveTo || State == BottleState.PourOut || State == BottleState.MoveBack)
+            ActiveBottleCount--;
         State = BottleState.Idle;
         DestTotalAmount = 0.0f;
         topSpacePercent = 0.2f;

@@ -46,8 +46,9 @@ public class ChallengePage : UIBasePage
     void SetContentFieldData()
     {
         int temp;
-        // After the first seven claims the second half of the fourteen reward entries is shown.
-        temp = RecordManager.RecordData.GETRewardTimes <= 6 ? 0 : 7;
+        // Rewards cycle through the fourteen entries, so the second half shows for claims 7 to 13
+        // of each cycle.
+        temp = RecordManager.RecordData.GETRewardTimes % 14 <= 6 ? 0 : 7;
         // Only the first six fields get reward data; the seventh keeps whatever the scene gave it.
         for (int i = 0; i <= 5; i++)
         {
@@ -83,9 +84,7 @@ public class ChallengePage : UIBasePage
         if (RecordManager.RecordData.loginDayNum > RecordManager.RecordData.GETRewardTimes)
         {
             clickBtn.interactable = true;
-            // If loginDayNum % 7 is not above GETRewardTimes % 7, as when it wraps past a seven
-            // boundary, no field is highlighted though the button stays enabled.
-            for (int i = RecordManager.RecordData.GETRewardTimes % 7; i < RecordManager.RecordData.loginDayNum % 7; i++)
+            for (int i = RecordManager.RecordData.GETRewardTimes % 7; i <= 6 && i < RecordManager.RecordData.GETRewardTimes % 7 + RecordManager.RecordData.loginDayNum - RecordManager.RecordData.GETRewardTimes; i++)
             {
                 contentFields[i].NowAvailable();
             }

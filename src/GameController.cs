@@ -70,8 +70,8 @@ public class GameController : Singleton<GameController>
 
     void ResetCashRules()
     {
-        // The server reply is asynchronous; the GetRMB padding below may run before the rules are
-        // swapped in.
+        // The server reply is asynchronous, so the GetRMB padding runs in the reply, after the
+        // rules are swapped in.
         AppManager.GetWithdrawConfig((bool success, WithdrawConfig config) =>
         {
             if (success && config.ec == 0)
@@ -89,17 +89,17 @@ public class GameController : Singleton<GameController>
                     });
                 }
             }
-        });
-        // Keeps one claimed flag per cash rule; existing flags are kept and new ones start as
-        // false.
-        if (levelDatabase.cashRules.Count > RecordManager.RecordData.GetRMB.Count)
-        {
-            for (int i = RecordManager.RecordData.GetRMB.Count; i < levelDatabase.cashRules.Count; i++)
+            // Keeps one claimed flag per cash rule; existing flags are kept and new ones start as
+            // false.
+            if (levelDatabase.cashRules.Count > RecordManager.RecordData.GetRMB.Count)
             {
-                RecordManager.RecordData.GetRMB.Add(false);
+                for (int i = RecordManager.RecordData.GetRMB.Count; i < levelDatabase.cashRules.Count; i++)
+                {
+                    RecordManager.RecordData.GetRMB.Add(false);
+                }
             }
-        }
-        Singleton<RecordManager>.Instance.Save();
+            Singleton<RecordManager>.Instance.Save();
+        });
     }
 
     public static void UploadPlayerDataToServer()

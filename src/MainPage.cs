@@ -149,10 +149,9 @@ public class MainPage : UIBasePage
         // Offline minutes are subtracted once and then zeroed, so the same absence is not charged
         // twice.
         RecordManager.RecordData.offLineTime = Jalnono.OfflineTimeManager.Instance.GetOfflineTimeToInt(Jalnono.TimeType.Minute);
-        // Converts the remaining seconds to whole minutes before subtracting offline minutes. For
-        // example, LeftTime 600 with 3 offline minutes gives 7, which is stored back as 420
-        // seconds.
-        int countDownGameSpeed = (int)(RecordManager.RecordData.LeftTime / 60 - RecordManager.RecordData.offLineTime);
+        // Subtracts the offline minutes in seconds. For example, LeftTime 630 with 3 offline
+        // minutes leaves 450 seconds.
+        float countDownGameSpeed = RecordManager.RecordData.LeftTime - RecordManager.RecordData.offLineTime * 60;
         RecordManager.RecordData.offLineTime = 0;
         // When the boost has run out, the remaining time and the scale are both cleared and the
         // button falls back to its idle label.
@@ -164,7 +163,7 @@ public class MainPage : UIBasePage
         }
         else
 		{
-            RecordManager.RecordData.LeftTime = countDownGameSpeed * 60;
+            RecordManager.RecordData.LeftTime = countDownGameSpeed;
             TimeController.SpeedUpGame(RecordManager.RecordData.SpeedUpScale);
         }
 
@@ -359,7 +358,6 @@ public class MainPage : UIBasePage
         if (BottleController.ActiveBottleCount != 0 || (BottlesManager.MoveOpStack.Count == 0 && (RecordManager.RecordData.UndoTimes) > 0))
             return;
 
-        AudioController.PlaySound(AudioController.Sounds.Click);
         if (RecordManager.RecordData.UndoTimes <= 0)
         {
             AdsManager.ShowRewardVideo(AdsDefine.RewardUndo, OnUndoAdWatched);

@@ -37,9 +37,9 @@ public class RecordData
         get { return coinCount; }
         set
         {
-            // The analytics delta is taken before the cap, so adding 20 to 99990 reports +20 while
-            // only 9 is kept.
-            Jalnono.Tools.AnalyticsManager.OnCoinChanged(value - coinCount);
+            // The analytics delta is the change kept after the cap, so adding 20 to 99990 reports
+            // +9.
+            Jalnono.Tools.AnalyticsManager.OnCoinChanged(Mathf.Min(99999, value) - coinCount);
             // There is only an upper cap; negative values are stored as given.
             coinCount = Mathf.Min(99999, value);
             Messenger<int>.Broadcast("OnCoinUpdate", coinCount);

@@ -128,7 +128,7 @@ public class RedEnvelopePage : UIBasePage
         aMask.SetActive(true);
         // rewardBtn is only set when the open sequence completes, so a Close before that point
         // leaves it null.
-        rewardBtn.Pause();
+        rewardBtn.Kill();
         redEnvelopeRect.localScale = Vector3.zero;
         getRewardBtn.transform.localScale = Vector3.zero;
         nextLevelBtn.transform.localScale = Vector3.zero;

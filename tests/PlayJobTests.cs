@@ -69,8 +69,10 @@ public class PlayJobTests
     [Fact]
     public void SkipGoesToTheSettlePageAndOn()
     {
-        string output = HostRun.Run(Go + "click Main/btnSkipLevel;wait 1;show;click Settle/nextLevelBtn;wait 2;show", "{\"CurLevelIndex\":3}");
+        // Skipped while a pour is under way: the next level's reset still works.
+        string output = HostRun.Run(Go + "tap 0;tap 3;click Main/btnSkipLevel;wait 1;show;click Settle/nextLevelBtn;wait 2;show;click Main/btnReset", "{\"CurLevelIndex\":3}");
         Assert.Contains("pages: Settle", output);
         Assert.Contains("Main/textLevel =  5 ", HostRun.After(output, "pages:"));
+        Assert.Contains("level_use_item level_id=5", output);
     }
 }

@@ -40,10 +40,10 @@ public class SettingsJobTests
     [Fact]
     public void SpeedUpRunsFasterUntilTheTimerEndsAndLosesOfflineMinutes()
     {
-        string o = HostRun.Run(Play + "wait 1;tap 0;tap 4;wait 0.4;show;wait 60;tap 3;tap 5;wait 0.4;show;click Main/btnSpeedUp;click SpeedUp/clickBtn;wait 0.5;click Main/btnSpeedUp;show;click SpeedUp/clickBtn;wait 0.5;tap 1;tap 0;wait 0.4;show",
+        string o = HostRun.Run(Play + "wait 1;tap 0;tap 4;wait 0.4;show;wait 90;tap 3;tap 5;wait 0.4;show;click Main/btnSpeedUp;click SpeedUp/clickBtn;wait 0.5;click Main/btnSpeedUp;show;click SpeedUp/clickBtn;wait 0.5;tap 1;tap 0;wait 0.4;show",
             "{\"CurLevelIndex\":6,\"LeftTime\":150,\"SpeedUpScale\":2,\"offLineTime\":" + DateTime.Now.AddMinutes(-1).ToBinary() + "}");
         string[] shows = o.Split("pages:");
-        Assert.Contains("time = 0:0:5", shows[1]);
+        Assert.Contains("time = 0:1:2", shows[1]);
         Assert.Contains("bottle 4: 0x0.", shows[1]);
         Assert.Contains("timescale return to normal", shows[1]);
         Assert.Contains("bottle 5: 3x0\n", shows[2]);

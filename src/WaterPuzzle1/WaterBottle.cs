@@ -184,7 +184,8 @@ namespace WaterPuzzle1
             var dpos = new float3(to.pivot.position) + new float3(size.x / 4, size.y / 2, 0f);
             // A pour is limited to the top layer and the free space in the target.
             var amount = math.min(top.Amount, to.capacity - to.totalAmount);
-            var pourColor = to.top;
+            // An empty target takes the poured colour.
+            var pourColor = to.isEmpty ? top : to.top;
             var intoColor = top;
         }
 

@@ -33,9 +33,9 @@ namespace Jalnono.Tools
         private static AndroidJavaClass mainActivity;
 
         /// <summary>
-        /// Events tracked before InitThinkingTrack are held here, keyed by event name.
+        /// Events tracked before InitThinkingTrack are held here in order, with their event names.
         /// </summary>
-        private Dictionary<string, Dictionary<string, object>> thinkingCache = new Dictionary<string, Dictionary<string, object>>();
+        private List<KeyValuePair<string, Dictionary<string, object>>> thinkingCache = new List<KeyValuePair<string, Dictionary<string, object>>>();
         /// <summary>
         /// Becomes true in InitThinkingTrack, and ThinkingTrack sends directly only after that.
         /// </summary>
@@ -159,11 +159,9 @@ namespace Jalnono.Tools
                 return;
             }
 
-            // Dictionary.Add throws if the same event name is cached twice before init, and every
-            // call to a given event uses the same name.
             if (!thinkingInitted)
             {
-                thinkingCache.Add(key, properties);
+                thinkingCache.Add(new KeyValuePair<string, Dictionary<string, object>>(key, properties));
                 return;
             }
             ThinkingAnalyticsAPI.Track(key, properties);

@@ -56,8 +56,8 @@ namespace Jalnono.Tools
         private float withdrawCash = 0;
 
         /// <summary>
-        /// Static and set only at the end of OnRqGameInitted; most analytics calls drop their
-        /// events until it is true.
+        /// Static and set in OnRqGameInitted before the cache replay; most analytics calls drop
+        /// their events until it is true.
         /// </summary>
         public static bool rqGameIniited = false;
 
@@ -81,8 +81,7 @@ namespace Jalnono.Tools
 
         /// <summary>
         /// Called from native code once the game backend is initialised. The order is identify and
-        /// log in, set super properties, replay the cache, then set user properties, and only then
-        /// open the gate.
+        /// log in, set super properties, open the gate, replay the cache, then set user properties.
         /// </summary>
         private void OnRqGameInitted(string pid)
         {
@@ -96,8 +95,7 @@ namespace Jalnono.Tools
                     };
             ThinkingAnalytics.ThinkingAnalyticsAPI.SetSuperProperties(superProperty);
             ThinkingAnalytics.ThinkingAnalyticsAPI.EnableAutoTrack(ThinkingAnalytics.AUTO_TRACK_EVENTS.ALL);
-            // rqGameIniited is still false at this point, so InitThinkingTrack returns before it
-            // replays anything.
+            rqGameIniited = true;
             AnalyticsVivoHandler.Instance.InitThinkingTrack();
             var firtsTimeProperty = new Dictionary<string, object>() {
                 { "first_game_start_time", DateTime.Now },
@@ -108,7 +106,6 @@ namespace Jalnono.Tools
                 { "last_game_start_time", DateTime.Now },
             };
             ThinkingAnalytics.ThinkingAnalyticsAPI.UserSet(lastTimeProperty);
-            rqGameIniited = true;
         }
 
         public void ExitGame()
