@@ -1,9 +1,6 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using WaterPuzzle;
 
@@ -85,7 +82,7 @@ public class BottleController : MonoBehaviour
     /// <summary>
     /// Full means within 0.01 of MaxAmount, so pouring float fractions still counts as full.
     /// </summary>
-    public bool IsFull => Mathf.Abs(DestTotalAmount - 4.00f) <= 0.01f;
+    public bool IsFull => Mathf.Abs(DestTotalAmount - MaxAmount) <= 0.01f;
 
     public bool IsEmpty => Layers.Count == 0;
 
@@ -142,7 +139,7 @@ public class BottleController : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
         bottleAnimator.enabled = false;
-        transform.rotation = new Quaternion(0, 0, 0, 1);
+        transform.rotation = Quaternion.identity;
     }
     public bool isVibration = false;
 
@@ -152,7 +149,7 @@ public class BottleController : MonoBehaviour
     void VibrationEndEvent()
     {
         bottleAnimator.enabled = false;
-        transform.rotation = new Quaternion(0, 0, 0, 1);
+        transform.rotation = Quaternion.identity;
         isVibration = false;
     }
 
@@ -171,7 +168,7 @@ public class BottleController : MonoBehaviour
         if (State == BottleState.Idle)
             return;
         // A bottle receiving liquid hides its wave once nothing is left in flight for it.
-        if (State == BottleState.PourIn && (double)opAmount <= 0.0100000007450581)
+        if (State == BottleState.PourIn && opAmount <= 0.0100000007450581)
         {
             wave.gameObject.SetActive(false);
             wave.transform.position = Vector3.zero;
@@ -292,32 +289,32 @@ public class BottleController : MonoBehaviour
 
     private void UpdateColorHeight()
     {
-        float num1 = curTopPivot.transform.position.y - curBottomPivot.transform.position.y;
+        float pivotHeight = curTopPivot.transform.position.y - curBottomPivot.transform.position.y;
         // The top 20% of the bottle height (topSpacePercent) is left empty. For a height of 2
         // units, 1.6 holds liquid.
-        float num2 = (1f - topSpacePercent) * num1;
-        float num3 = topSpacePercent * num1 * 0.5f;
+        float liquidHeight = (1f - topSpacePercent) * pivotHeight;
+        float halfTopSpace = topSpacePercent * pivotHeight * 0.5f;
         // Offset of the bottle's centre from the pivots' midpoint, so the level is measured
         // relative to the bottle and not the world.
-        float num4 = num3 + ((transform.position.y - (curTopPivot.transform.position.y + curBottomPivot.transform.position.y) * 0.5f));
-        float num5 = 0.0f;
+        float centreOffset = halfTopSpace + ((transform.position.y - (curTopPivot.transform.position.y + curBottomPivot.transform.position.y) * 0.5f));
+        float filledAmount = 0.0f;
         // With no layers, the surface sits at the bottom of the usable span.
-        float num6 = -0.5f * num2 - num4;
+        float surfaceY = -0.5f * liquidHeight - centreOffset;
         for (int index = 0; index < Layers.Count; ++index)
         {
-            num5 += Layers[index].Amount;
+            filledAmount += Layers[index].Amount;
             if (realCapacity > 0.0)
-                num6 = (num5 / realCapacity - 0.5f) * num2 - num4;
-            water.material.SetFloat(heightProperties[index], num6);
+                surfaceY = (filledAmount / realCapacity - 0.5f) * liquidHeight - centreOffset;
+            water.material.SetFloat(heightProperties[index], surfaceY);
         }
         for (int index = Layers.Count; index < 4; ++index)
-            water.material.SetFloat(heightProperties[index], num6);
-        waterLevel = num6;
+            water.material.SetFloat(heightProperties[index], surfaceY);
+        waterLevel = surfaceY;
         // Counter-rotating the wave keeps the liquid surface level while the bottle tilts.
         Quaternion quaternion = Quaternion.Euler(0.0f, 0.0f, -transform.rotation.eulerAngles.z);
         wave.transform.localRotation = quaternion;
         wave.transform.localPosition = quaternion * new Vector3(wave.transform.localPosition.x, waterLevel, wave.transform.localPosition.z);
-        bubbleMask.localScale = new Vector3(1, waterLevel + num1 * 0.5f, 1);
+        bubbleMask.localScale = new Vector3(1, waterLevel + pivotHeight * 0.5f, 1);
     }
 
     public void OnSelect() => transform.DOBlendableMoveBy(selectMoveOffset, 0.2f);
@@ -366,40 +363,40 @@ public class BottleController : MonoBehaviour
         target.State = BottleState.PourIn;
         target.pourInBottleCount++;
         // Tilts toward the target: a target left of x = 0 pours over the left lip.
-        curTopPivot = (double)target.transform.position.x < 0.0 ? topLeftPivot : topRightPivot;
-        curBottomPivot = (double)target.transform.position.x < 0.0 ? bottomLeftPivot : bottomRightPivot;
+        curTopPivot = target.transform.position.x < 0f ? topLeftPivot : topRightPivot;
+        curBottomPivot = target.transform.position.x < 0f ? bottomLeftPivot : bottomRightPivot;
         float bottleAngle = Vector3.Angle(Vector3.right, curTopPivot.localPosition - new Vector3(0.0f, waterLevel, 0.0f));
         // Folds the angle into 0 to 90 degrees so the tilt maths works on either side.
-        if ((double)bottleAngle > 90.0)
+        if (bottleAngle > 90f)
             bottleAngle = 180f - bottleAngle;
-        float num4 = (float)DestTotalAmount + opAmount;
+        float totalAmount = DestTotalAmount + opAmount;
         // Tilt grows with the share poured. Pouring 1 of 4 units adds a quarter of (90 −
         // bottleAngle) degrees.
-        float pourAngle = (90.0f - bottleAngle) * ((float)amount / num4);
+        float pourAngle = (90.0f - bottleAngle) * (amount / totalAmount);
         // Half a second per unit poured, so 2 units take 1 second.
-        float pourDuration = moveDuration * (float)amount;
+        float pourDuration = moveDuration * amount;
         // Target point above the target's mouth, nudged toward the middle and in front of it in z.
-        Vector3 vector3_2 = target.transform.position + new Vector3(target.transform.position.x < 0.0 ? 0.1f : -0.120000004768372f, 2f, -1f);
-        float num5 = Vector3.Angle(new Vector3(0.0f, curTopPivot.transform.localPosition.y, 0.0f), curTopPivot.transform.localPosition);
-        float f = (90.0f - bottleAngle - num5) * ((float)Math.PI / 180f);
-        float num6 = Vector3.Distance(curTopPivot.position, transform.position);
-        float num7 = Mathf.Cos(f) * num6;
-        float num8 = Mathf.Sin(f) * num6;
+        Vector3 pourPosition = target.transform.position + new Vector3(target.transform.position.x < 0.0 ? 0.1f : -0.120000004768372f, 2f, -1f);
+        float pivotAngle = Vector3.Angle(new Vector3(0.0f, curTopPivot.transform.localPosition.y, 0.0f), curTopPivot.transform.localPosition);
+        float lipAngle = (90.0f - bottleAngle - pivotAngle) * Mathf.Deg2Rad;
+        float pivotDistance = Vector3.Distance(curTopPivot.position, transform.position);
+        float lipOffsetX = Mathf.Cos(lipAngle) * pivotDistance;
+        float lipOffsetY = Mathf.Sin(lipAngle) * pivotDistance;
         if (target.transform.position.x < 0.0)
         {
-            num7 = -num7;
+            lipOffsetX = -lipOffsetX;
             bottleAngle = -bottleAngle;
             pourAngle = -pourAngle;
         }
         // Shifts by the lip's offset after rotation, so the lip, not the bottle centre, ends up
         // over the target.
-        vector3_2.x -= num7;
-        vector3_2.y -= num8;
+        pourPosition.x -= lipOffsetX;
+        pourPosition.y -= lipOffsetY;
         wave.gameObject.SetActive(true);
         SpoutController spout = BottlesManager.SpoutPool.GetPooledObject(true).GetComponent<SpoutController>();
         // The chain is: move and tilt, pour, return, the completion effects, then the level check.
         // ActiveBottleCount stays raised until the bottle is back.
-        pourSequence = DOTween.Sequence().Append(transform.DOMove(vector3_2, moveDuration)).Join(transform.DORotate(bottleAngle * Vector3.back, moveDuration).SetRelative<TweenerCore<Quaternion, Vector3, QuaternionOptions>>()).Join(DOTween.To(() => topSpacePercent, x => topSpacePercent = x, 0.0f, moveDuration)).Join(DOTween.To(() => realCapacity, x => realCapacity = x, num4, moveDuration)).AppendCallback(() =>
+        pourSequence = DOTween.Sequence().Append(transform.DOMove(pourPosition, moveDuration)).Join(transform.DORotate(bottleAngle * Vector3.back, moveDuration).SetRelative()).Join(DOTween.To(() => topSpacePercent, x => topSpacePercent = x, 0.0f, moveDuration)).Join(DOTween.To(() => realCapacity, x => realCapacity = x, totalAmount, moveDuration)).AppendCallback(() =>
         {
             State = BottleState.PourOut;
             spout.Show(curTopPivot.position, curTopPivot.position.y - target.curBottomPivot.position.y - 0.1f, GameController.LevelDatabase.Palette[TopLayer.ColorIndex]);
@@ -410,7 +407,7 @@ public class BottleController : MonoBehaviour
             IEnumerator Cor()
             {
                 float spoutChange = pourAngle / pourDuration;
-                float amountChange = (float)amount / pourDuration;
+                float amountChange = amount / pourDuration;
                 while (State != BottleState.Idle && pourDuration > 0)
                 {
                     pourDuration = pourDuration - Time.deltaTime;
@@ -432,7 +429,7 @@ public class BottleController : MonoBehaviour
                     opAmount = 0f;
                     target.opAmount = 0f;
                 }
-                if ((double)TopLayer.Amount <= 0.5)
+                if (TopLayer.Amount <= 0.5f)
                     Layers.RemoveAt(Layers.Count - 1);
 
             }
@@ -473,11 +470,11 @@ public class BottleController : MonoBehaviour
             BottlesManager.Finished = true;
             ParticleController.Play(ParticleController.ParticleDefine.settleParticle, Vector3.zero);
             AudioController.PlaySound(AudioController.Sounds.Victory);
-        }).AppendInterval(0.7f).AppendCallback((TweenCallback)(() =>
+        }).AppendInterval(0.7f).AppendCallback(() =>
         {
             if (!BottlesManager.IsDone)
                 return;
             GameController.FinishLevel();
-        }));
+        });
     }
 }
