@@ -53,7 +53,7 @@ public class BottlesManager : Singleton<BottlesManager>
                 {
                     // Rebuild at the origin so layout positions are computed unshifted, then jump
                     // right for the slide-in.
-                    transform.position = new Vector3(0f, 0f, 0f);
+                    transform.position = Vector3.zero;
                     ReclaimBottlesToPool();
                     bottleControllers.Clear();
                     AudioController.PlaySound(AudioController.Sounds.PopUp);
@@ -163,11 +163,11 @@ public class BottlesManager : Singleton<BottlesManager>
         WaterPuzzle.PuzzleDatabase levelDatabase = GameController.LevelDatabase;
         // Camera size is indexed by the number of bottles in the top row; with 7 bottles that is
         // CeilToInt(3.5) = 4.
-        float oldCamSize = GameController.LevelDatabase.CameraSize[Mathf.CeilToInt(number * 0.5f)];
-        var tempCamSize = CameraController.MainCamera.orthographicSize;
+        float targetCamSize = GameController.LevelDatabase.CameraSize[Mathf.CeilToInt(number * 0.5f)];
+        var currentCamSize = CameraController.MainCamera.orthographicSize;
         // ScreenToWorldPoint is taken with the target size, then the old size is put back so the
         // zoom can be tweened.
-        CameraController.MainCamera.orthographicSize = oldCamSize;
+        CameraController.MainCamera.orthographicSize = targetCamSize;
         if (number > 5)
         {
             firstAmount = Mathf.CeilToInt(number * 0.5f);
@@ -224,9 +224,9 @@ public class BottlesManager : Singleton<BottlesManager>
             bottleController.Init();
         }
 
-        CameraController.MainCamera.orthographicSize = tempCamSize;
-        CameraController.MainCamera.DOOrthoSize(oldCamSize, 0.5f);
-        Singleton<BgController>.Instance.DoAnimHeight(oldCamSize+3, 0.5f);
+        CameraController.MainCamera.orthographicSize = currentCamSize;
+        CameraController.MainCamera.DOOrthoSize(targetCamSize, 0.5f);
+        Singleton<BgController>.Instance.DoAnimHeight(targetCamSize+3, 0.5f);
     }
     public static void ChangeSkin(string bottleId)
     {
@@ -275,9 +275,9 @@ public class BottlesManager : Singleton<BottlesManager>
         {
             if (CanMove(sourceBottle, targetBottle))//Move color from one bottle to another
             {
-                // Rounds the top layer and caps it at the target's free space, taking 4 as the
-                // capacity; with 3 units on top and 2.5 already in the target, 1.5 is moved.
-                float amount = Mathf.Min(Mathf.Round(sourceBottle.TopLayer.Amount), 4f - targetBottle.DestTotalAmount);
+                // Rounds the top layer and caps it at the target's free space, taking MaxAmount as
+                // the capacity; with 3 units on top and 2.5 already in the target, 1.5 is moved.
+                float amount = Mathf.Min(Mathf.Round(sourceBottle.TopLayer.Amount), BottleController.MaxAmount - targetBottle.DestTotalAmount);
                 BottleMoveData move = new BottleMoveData()
                 {
                     Source = sourceBottle,
@@ -337,7 +337,7 @@ public class BottlesManager : Singleton<BottlesManager>
             }
         }
     }
-    IEnumerator disableanim(BottleController bottle)
+    IEnumerator EnableAnimatorAfterDelay(BottleController bottle)
     {
         
         yield return new WaitForSeconds(0.1f);
