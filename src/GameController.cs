@@ -64,8 +64,8 @@ public class GameController : Singleton<GameController>
     {
         UIController.Open(UIPageId.Start);
         Debug.Log("Game Start... ...");
-        AnalyticsManager.OnThemeChanged(LevelDatabase.BackGrounds.FindIndex((index) => { return index.Name.Equals(RecordManager.RecordData.SelectedBgName); }));
-        AnalyticsManager.OnBottleChanged(LevelDatabase.Skins.FindIndex((index) => { return index.Name.Equals(RecordManager.RecordData.SelectedBottleName); }));
+        AnalyticsManager.OnThemeChanged(LevelDatabase.BackGrounds.FindIndex((bg) => { return bg.Name.Equals(RecordManager.RecordData.SelectedBgName); }));
+        AnalyticsManager.OnBottleChanged(LevelDatabase.Skins.FindIndex((skin) => { return skin.Name.Equals(RecordManager.RecordData.SelectedBottleName); }));
     }
 
     void ResetCashRules()
@@ -202,7 +202,7 @@ public class GameController : Singleton<GameController>
         AppManager.UpdatePlayerData(RecordManager.RecordData.CurLevelIndex + 1, cash, false);
         CurPoolCash = RecordManager.RecordData.CashPool;
         //每隔多少关出现红包
-        UIController.Open((UIPageId)(RecordManager.RecordData.CurLevelIndex % redEnvelopeInterval == 0 ? 9 : 2));
+        UIController.Open(RecordManager.RecordData.CurLevelIndex % redEnvelopeInterval == 0 ? UIPageId.RedEnvelope : UIPageId.Settle);
     }
 
     public static void NextLevel(bool withTransition = true)
@@ -242,8 +242,8 @@ public class GameController : Singleton<GameController>
         {
             // Dividing by SpeedUpScale makes the countdown slower as the scale rises; a scale of 2
             // takes 2 real seconds per unit.
-            RecordManager.RecordData.LeftTime -= Time.deltaTime / (float)RecordManager.RecordData.SpeedUpScale;
-            MainPage.timeText.text = invertTime((int)(RecordManager.RecordData.LeftTime));
+            RecordManager.RecordData.LeftTime -= Time.deltaTime / RecordManager.RecordData.SpeedUpScale;
+            MainPage.timeText.text = FormatTime((int)RecordManager.RecordData.LeftTime);
             // Once time runs out the speed-up ends and the ad count resets.
             if (RecordManager.RecordData.LeftTime < 0)
             {
@@ -257,7 +257,7 @@ public class GameController : Singleton<GameController>
         }
     }
 
-    public static string invertTime(int leftseconds)
+    public static string FormatTime(int leftseconds)
     {
         // 3725 seconds gives "1:2:5"; parts are not zero-padded.
         int showSecond = leftseconds % 60;
@@ -273,7 +273,6 @@ public class GameController : Singleton<GameController>
         int Year = DateTime.Now.Year;
         int Day = DateTime.Now.Day;
         int Hour = DateTime.Now.Hour;
-        int Minute = DateTime.Now.Minute;
         // An all-zero stored date means the first launch: record now and count no login.
         if (RecordManager.RecordData.day == 0 && RecordManager.RecordData.hour == 0 && RecordManager.RecordData.month == 0)
         {

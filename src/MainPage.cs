@@ -53,7 +53,6 @@ public class MainPage : UIBasePage
 
     private void Awake()
     {
-        float countDownGameSpeedTime = RecordManager.RecordData.LeftTime;
         // Assumes the first child of the challenge title carries the step-count label; a different
         // child order breaks the lookup.
         textChallengeStepsCount = challengeTitle.transform.GetChild(0).GetComponent<TextMeshProUGUI>();
@@ -239,18 +238,17 @@ public class MainPage : UIBasePage
 	{
         // Converts the extra-bottle and undo buttons from world space to screen space, then pins
         // both to the same screen height, Screen.width / 2.43.
-        float reslution = Screen.width / 5 * 4.28f / 8;
         //将世界坐标系转换为屏幕坐标系
         Vector2 screenCorrect = RectTransformUtility.WorldToScreenPoint(CameraController.MainCamera, btnExtraBottle.transform.position);
-        float reslution1 = Screen.width / 2.43f;
-        screenCorrect = new Vector2(screenCorrect.x, reslution1);
+        float buttonY = Screen.width / 2.43f;
+        screenCorrect = new Vector2(screenCorrect.x, buttonY);
         Vector2 localPos;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), screenCorrect, Camera.main, out localPos);
         btnExtraBottle.GetComponent<RectTransform>().localPosition = localPos;
 
 
         Vector2 screenCorrect1 = RectTransformUtility.WorldToScreenPoint(CameraController.MainCamera, btnUndo.transform.position);
-        screenCorrect1 = new Vector2(screenCorrect1.x, reslution1);
+        screenCorrect1 = new Vector2(screenCorrect1.x, buttonY);
         Vector2 localPos1;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), screenCorrect1, Camera.main, out localPos1);
         btnUndo.GetComponent<RectTransform>().localPosition = localPos1;
@@ -474,7 +472,7 @@ public class MainPage : UIBasePage
         if (GameController.LevelData.restrictType == WaterPuzzle.RestrictType.Time && ChallengeTimeClock >= 0)
         {
             ChallengeTimeClock -= Time.deltaTime;
-            textChallengeTimeClock.text = GameController.invertTime((int)ChallengeTimeClock);
+            textChallengeTimeClock.text = GameController.FormatTime((int)ChallengeTimeClock);
             if (ChallengeTimeClock <= 0)
             {
                 //挑战失败跳转

@@ -7,7 +7,7 @@ public class TimeController : Singleton<TimeController>
     /// <summary>
     /// Fixed step of 1/60 second.
     /// </summary>
-    private void Awake() => DeltaTime = 0.0166666675f;
+    private void Awake() => DeltaTime = 1f / 60f;
 
     public static void StartGame() => Time.timeScale = 1f;
 
@@ -17,7 +17,7 @@ public class TimeController : Singleton<TimeController>
     public static void PauseGame() => Time.timeScale = 0.0f;
 
     /// <summary>
-    /// The index is used directly as the multiplier, so 2 means double speed.
+    /// The scale is used directly as the multiplier, so 2 means double speed.
     /// </summary>
-    public static void SpeedUpGame(int index) => Time.timeScale = index;
+    public static void SpeedUpGame(int scale) => Time.timeScale = scale;
 }

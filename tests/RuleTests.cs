@@ -65,7 +65,7 @@ public class RuleTests : IClassFixture<GameScene>
     [InlineData(3725, "1:2:5")]
     [InlineData(59, "0:0:59")]
     [InlineData(0, "0:0:0")]
-    public void InvertTimeShowsHoursMinutesSeconds(int seconds, string shown) => Assert.Equal(shown, GameController.invertTime(seconds));
+    public void FormatTimeShowsHoursMinutesSeconds(int seconds, string shown) => Assert.Equal(shown, GameController.FormatTime(seconds));
 
     [Fact]
     public void PourRules()
