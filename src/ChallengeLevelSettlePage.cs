@@ -24,7 +24,7 @@ public class ChallengeLevelSettlePage : UIBasePage
     private RectTransform _trans;
     private CanvasGroup _canvasGroup;
     /// <summary>
-    /// Multiplier passed to AddRewardItem when the ad finishes; cash uses its own literal 2.
+    /// Multiplier passed to AddCashPool and AddRewardItem when the ad finishes.
     /// </summary>
     private int doubleReward = 2;
     
@@ -120,7 +120,7 @@ public class ChallengeLevelSettlePage : UIBasePage
             // Player data is sent before the cash is added, so it carries the balance as it was
             // before this payout.
             AppManager.UpdatePlayerData(RecordManager.RecordData.CurLevelIndex, (float)RecordManager.RecordData.CashPool);
-            AddCashPool(2);
+            AddCashPool(doubleReward);
             AddRewardItem(doubleReward);
             Close();
             NextNormalLevel();

@@ -45,14 +45,13 @@ public class ChallengePage : UIBasePage
 
     void SetContentFieldData()
     {
-        int temp;
         // Rewards cycle through the fourteen entries, so the second half shows for claims 7 to 13
         // of each cycle.
-        temp = RecordManager.RecordData.GETRewardTimes % 14 <= 6 ? 0 : 7;
+        int rewardOffset = RecordManager.RecordData.GETRewardTimes % 14 <= 6 ? 0 : 7;
         // Only the first six fields get reward data; the seventh keeps whatever the scene gave it.
         for (int i = 0; i <= 5; i++)
         {
-            ChallengeRewardData data = GameController.LevelDatabase.challengeRewardDatas[i + temp];
+            ChallengeRewardData data = GameController.LevelDatabase.challengeRewardDatas[i + rewardOffset];
             if (data.RewardType == RewardType.Bottle)
             {
                 contentFields[i].undoImage.enabled = false;

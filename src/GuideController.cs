@@ -104,12 +104,12 @@ public class GuideController : Singleton<GuideController>
     IEnumerator HandEffect()
     {
         yield return new WaitForSeconds(0.8f);
-        Vector3 y = hand1.transform.position;
+        Vector3 handPos = hand1.transform.position;
         // Sets the hand on the first bottle, half the height of its ninth child's sprite below the
         // bottle's centre. This needs at least nine children.
         hand1.transform.position = new Vector3(BottlesManager.bottleControllers[0].transform.position.x,
                 BottlesManager.bottleControllers[0].transform.position.y - BottlesManager.bottleControllers[0].transform.GetChild(8).GetComponent<SpriteRenderer>().bounds.size.y / 2,
-                y.z);
+                handPos.z);
         hand1.SetActive(true);
         firstLevelGuide.gameObject.SetActive(true);
     }
@@ -117,11 +117,11 @@ public class GuideController : Singleton<GuideController>
     IEnumerator HandMoveEffect()
     {
         yield return new WaitForSeconds(0.2f);
-        Vector3 y = hand1.transform.position;
+        Vector3 handPos = hand1.transform.position;
         // Only x changes, so the hand slides horizontally to the second bottle and keeps its
         // height.
-        y = new Vector3(BottlesManager.bottleControllers[1].transform.position.x, y.y, y.z);
-        hand1.transform.position = y;
+        handPos = new Vector3(BottlesManager.bottleControllers[1].transform.position.x, handPos.y, handPos.z);
+        hand1.transform.position = handPos;
         hand1.SetActive(true);
     }
 

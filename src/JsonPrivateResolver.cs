@@ -11,8 +11,7 @@ public class JsonPrivateResolver : DefaultContractResolver
         // fields are not affected.
         if (!prop.Writable)
         {
-            bool haSetSetMethod = (member as PropertyInfo)?.GetSetMethod(true) != null;
-            prop.Writable = haSetSetMethod;
+            prop.Writable = (member as PropertyInfo)?.GetSetMethod(true) != null;
         }
 
         return prop;

@@ -18,9 +18,9 @@ public class ParticleController : Singleton<ParticleController>
 
     public static void Play(ParticleSystem particle, Vector3 position, float duration = 3f)
     {
-        if (!particlePool.TryGetValue(particle, out Pool value))
+        if (!particlePool.TryGetValue(particle, out Pool pool))
         {
-            value = PoolManager.AddPool(new PoolSettings
+            pool = PoolManager.AddPool(new PoolSettings
             {
                 autoSizeIncrement = true,
                 objectsContainer = null,
@@ -29,11 +29,11 @@ public class ParticleController : Singleton<ParticleController>
                 singlePoolPrefab = particle.gameObject,
                 name = particle.name
             });
-            particlePool.Add(particle, value);
+            particlePool.Add(particle, pool);
         }
 
         // Stop and Clear before Play, so a reused object restarts without leftover particles.
-        ParticleSystem particleSystem = value.GetPooledObject(true).GetComponent<ParticleSystem>();
+        ParticleSystem particleSystem = pool.GetPooledObject(true).GetComponent<ParticleSystem>();
         particleSystem.transform.position = position;
         particleSystem.Stop();
         particleSystem.Clear();

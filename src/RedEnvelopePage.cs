@@ -1,6 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using Jalnono.Tools;
 using I2.Loc;
 using System.Collections;
@@ -47,7 +45,7 @@ public class RedEnvelopePage : UIBasePage
             {
                 // Once the reward button has appeared, it pulses endlessly and the input-blocking
                 // mask lifts.
-                getRewardBtn.transform.localScale = new Vector3(1f, 1f, 1f);
+                getRewardBtn.transform.localScale = Vector3.one;
                 rewardBtn = getRewardBtn.transform.DOScale(1.1f, 1f).SetLoops(-1, LoopType.Yoyo);
                 aMask.SetActive(false);
             })

@@ -158,7 +158,7 @@ public class SettlePage : UIBasePage
         _trans.DOScale(Vector3.zero, lightduration).SetUpdate(true).
             OnComplete(() =>
             {
-                _ = lightOutLine.DOFade(1, 0.1f);
+                lightOutLine.DOFade(1, 0.1f);
                 UIController.Close(UIPageId.Settle);
             });
     }
@@ -169,11 +169,11 @@ public class SettlePage : UIBasePage
         Singleton<RecordManager>.Instance.Save();
         // Cash gained this level is the pool now minus the pool recorded as the current level's
         // pool.
-        float temGain = (float)(RecordManager.RecordData.CashPool - GameController.CurPoolCash);
+        float cashGain = (float)(RecordManager.RecordData.CashPool - GameController.CurPoolCash);
         AnalyticsManager.OnLevelFinish(
             GameController.CurLevelIndex + 1,
             GameController.GameDefine.normalCoinGain,
-            temGain);
+            cashGain);
         Close();
     }
     void OpenWalletPage()
@@ -194,7 +194,7 @@ public class SettlePage : UIBasePage
     {
         cashPoolText.text = Math.Round(cash, 2).ToString() + I2.Loc.ScriptLocalization.idt_RMB;
     }
-    void UpdateRedEnvelopeData(double temp)
+    void UpdateRedEnvelopeData(double cash)
     {
         RefreshSlider();
         // After a withdrawal the bar restarts from zero.
@@ -202,9 +202,9 @@ public class SettlePage : UIBasePage
         {
             slider.value = 0;
         }
-        UpdateFlyEnvelope(temp);
+        UpdateFlyEnvelope(cash);
     }
-    void UpdateFlyEnvelope(double temp)
+    void UpdateFlyEnvelope(double cash)
     {
         if (Singleton<GameController>.Instance.getRedEnvelope)
         {
@@ -215,10 +215,10 @@ public class SettlePage : UIBasePage
                 flyRedEnvelope.transform.position = Vector3.zero;
             }
             lightOutLine.gameObject.SetActive(true);
-            EarnCashCount = temp;
+            EarnCashCount = cash;
             StartCoroutine(ShowFlyEnvelope());
             // Fades the outline five times while the envelopes fly.
-            _ = lightOutLine.DOFade(0, 0.3f).SetUpdate(true).SetDelay(0.9f).SetLoops(5);
+            lightOutLine.DOFade(0, 0.3f).SetUpdate(true).SetDelay(0.9f).SetLoops(5);
             Singleton<RecordManager>.Instance.Save();
         }
         else
@@ -261,7 +261,7 @@ public class SettlePage : UIBasePage
         {
             Singleton<GameController>.Instance.sliderAimValue
                 = (float)RecordManager.RecordData.totalADNum
-                / (float)GameController.LevelDatabase.cashRules[RecordManager.RecordData.nowWalletContentIndex]
+                / GameController.LevelDatabase.cashRules[RecordManager.RecordData.nowWalletContentIndex]
                 .videonumlimiit;
         }
         else
@@ -279,7 +279,7 @@ public class SettlePage : UIBasePage
         // Values of 1 or more are shown as 100% rather than above it.
         if (Singleton<GameController>.Instance.sliderAimValue >= 1)
         {
-            sliderText.text = 100.ToString() + "%";
+            sliderText.text = "100%";
             Singleton<RecordManager>.Instance.Save();
         }
         else

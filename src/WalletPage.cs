@@ -210,7 +210,7 @@ public class WalletPage : UIBasePage
             {
                 CashRuleData rule = GameController.LevelDatabase.cashRules[i];
                 GameObject go = Instantiate(walletContentField, contentFieldFather, true);
-                go.transform.localScale = new Vector3(1, 1, 1);
+                go.transform.localScale = Vector3.one;
                 WalletContentField component = go.GetComponent<WalletContentField>();
                 // Tier amounts are held in hundredths, so cash 150 shows as 1.5.
                 component.rmbText.text = (rule.cash / 100f).ToString() + ScriptLocalization.idt_RMB;
